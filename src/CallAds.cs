@@ -14,6 +14,7 @@ public class CallAds : MonoBehaviour {
     private GameObject _eyes;
 
     private int _baseLayer;
+    private int _baseLayerRight;
     private bool _isVideoPlay;
 
     private bool IsVideoCashed { get; set; }
@@ -24,9 +25,9 @@ public class CallAds : MonoBehaviour {
         ListenerManager.OnAdStarted += OnAdStarted;
         ListenerManager.OnAdDestroyed += OnAdDestroyed;
         ListenerManager.OnAdCashed += AdCashed;
-        // Only the left camera's mask is saved, and DisableAds restores both cameras to it, so the
-        // right camera ends up with the left's mask after any ad.
+        // Each camera's own mask is saved, and DisableAds restores it after any ad.
         _baseLayer = _leftSyranexCamera.cullingMask;
+        _baseLayerRight = _rightSyranexCamera.cullingMask;
     }
 
     private void TrialChanged(object sender, EventArgs e) {
@@ -88,7 +89,7 @@ public class CallAds : MonoBehaviour {
 
     private void DisableAds() {
         _leftSyranexCamera.cullingMask = _baseLayer;
-        _rightSyranexCamera.cullingMask = _baseLayer;
+        _rightSyranexCamera.cullingMask = _baseLayerRight;
 
         // Restore writes fixed values (2000, occlusion on, fog on) rather than the values each
         // camera had before the ad.

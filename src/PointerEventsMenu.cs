@@ -1,5 +1,5 @@
 using UnityEngine;
-using Assets.FibrumAPI.Scripts;
+using Assets.SyranexAPI.Scripts;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -30,7 +30,7 @@ public class PointerEventsMenu : MonoBehaviour
         customData[0] = "AdvSphere1";
         customData[1] = "HardExit";
         customData[2] = Time.timeSinceLevelLoad.ToString();
-        FibrumAPIEvents.Instance.SendCustomEvent(2, customData, string.Empty);
+        SyranexAPIEvents.Instance.SendCustomEvent(2, customData, string.Empty);
     }
 
     public void clickQuitApp()
@@ -42,13 +42,13 @@ public class PointerEventsMenu : MonoBehaviour
         customData[0] = "RCoasterIcon";
         customData[1] = "Click";
         customData[2] = (Time.time - CustomEventManager.Instance.IconCaptureTime).ToString();
-        FibrumAPIEvents.Instance.SendCustomEvent(2, customData, string.Empty);
+        SyranexAPIEvents.Instance.SendCustomEvent(2, customData, string.Empty);
         
         string[] customData1 = new string[10];
         customData1[0] = "AdvSphere1";
         customData1[1] = "MenuExit";
         customData1[2] = Time.timeSinceLevelLoad.ToString();
-        FibrumAPIEvents.Instance.SendCustomEvent(2, customData1, string.Empty);
+        SyranexAPIEvents.Instance.SendCustomEvent(2, customData1, string.Empty);
 
       
 
@@ -59,7 +59,7 @@ public class PointerEventsMenu : MonoBehaviour
             heatMapData[0] = "AdvSphere1";
             heatMapData[1] = entry.Key.name;
             heatMapData[2] = entry.Value.ToString();
-            FibrumAPIEvents.Instance.SendCustomEvent(4, heatMapData, string.Empty);
+            SyranexAPIEvents.Instance.SendCustomEvent(4, heatMapData, string.Empty);
         }
         StartCoroutine(LoadAsync());
         // The coroutine runs up to its first yield inside StartCoroutine, so the bar is already

@@ -4,6 +4,7 @@ using System.Collections;
 public class SendDeviceIDScript : MonoBehaviour 
 {
 	public string bundleName;
+	public string deviceInfoUrl = "http://192.168.1.169:6545/deviceinfo";
 
 	void Start () 
 	{
@@ -48,7 +49,7 @@ public class SendDeviceIDScript : MonoBehaviour
 		
 		// The whole JSON text is posted as a single form field named data.
 		formData.AddField( "data", jsonStr );;
-		WWW www = new WWW ("http://192.168.1.169:6545/deviceinfo", formData );
+		WWW www = new WWW (deviceInfoUrl, formData );
 		// Yielding keeps the coroutine alive until the post completes, but the response is never
 		// read.
 		yield return www;

@@ -16,9 +16,8 @@ public class YoutubeEasyMovieTexture : MonoBehaviour {
 	void Start () {
 	
 		invoked = false;
-		// Int Random.Range excludes its max, so the starting clip is picked from 0 to Length-2; a
-		// one-entry array always gives 0.
-		adIndx = Random.Range(0,youtubeVideoIdOrUrl.Length - 1);
+		// Int Random.Range excludes its max, so the starting clip is picked from the whole array.
+		adIndx = Random.Range(0,youtubeVideoIdOrUrl.Length);
 
 		LoadYoutubeInTexture ();
 	}

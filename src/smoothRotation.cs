@@ -14,6 +14,7 @@ public class smoothRotation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		transform.position = sameRotation.position;
+		checkRotation();
 	}
 
 	void checkRotation()
