@@ -5,8 +5,7 @@ public class BaseDemoGUI : MonoBehaviour
 {
 	protected AbstractGoTween _tween;
 
-	// Protected so that the engine's by-name lookup on a subclass finds it.
-	protected void OnGUI()
+	void OnGUI()
 	{
 		if (GUILayout.Button("play"))
 			_tween.play();
