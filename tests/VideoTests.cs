@@ -89,6 +89,13 @@ public class VideoTests : SceneTest
 		Engine.Step();
 		Assert.Contains(ids[tex.adIndx], player.m_strFileName);
 		Assert.Equal(0, player.GetSeekPosition());
+		var picked = new System.Collections.Generic.HashSet<int>();
+		for (int i = 0; i < 20; i++)
+		{
+			tex.gameObject.SendMessage("Start", null);
+			picked.Add(tex.adIndx);
+		}
+		Assert.Equal(2, picked.Count);
 
 		for (int i = 0; i < 2; i++)
 		{
