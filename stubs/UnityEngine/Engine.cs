@@ -86,6 +86,7 @@ namespace UnityEngine
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = null;
 			Application.platform = RuntimePlatform.Android;
+			Application.targetFrameRate = -1;
 			HasQuit = false;
 			OpenedURL = null;
 			RenderSettings.fog = false;
