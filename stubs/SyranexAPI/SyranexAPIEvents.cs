@@ -1,5 +1,6 @@
 // Stand-in for the VR platform SDK's analytics service: logs each event and keeps it.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 namespace Assets.SyranexAPI.Scripts
@@ -12,7 +13,7 @@ namespace Assets.SyranexAPI.Scripts
 		public void SendCustomEvent(int type, string[] fields, string extra)
 		{
 			Sent.Add((type, fields));
-			Debug.Log("Analytics event " + type + ": " + string.Join(", ", fields) + extra);
+			Debug.Log("Analytics event " + type + ": " + string.Join(", ", fields.Where(f => f != null)) + extra);
 		}
 	}
 }
