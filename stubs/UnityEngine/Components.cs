@@ -17,9 +17,9 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		public bool enableEmission = true, isStopped;
+		public bool enableEmission = true;
 		public float startSize, gravityModifier, startLifetime;
-		public void Stop(bool withChildren) { isStopped = true; }
+		public void Stop(bool withChildren) { }
 	}
 
 	public class Canvas : Behaviour { }
