@@ -148,11 +148,8 @@ namespace UnityEngine
 			}
 			foreach (Transform child in g.transform.children.ToArray())
 				Kill(child.gameObject, message);
-			foreach (Component c in g.components)
-			{
-				if (message && c is MonoBehaviour mb && mb.awoken) mb.Send("OnDestroy");
-				c.destroyed = true;
-			}
+			foreach (Component c in g.components.ToArray())
+				Kill(c, message);
 			g.destroyed = true;
 			g.transform.parent?.children.Remove(g.transform);
 			objects.Remove(g);
