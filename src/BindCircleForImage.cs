@@ -99,7 +99,7 @@ public class BindCircleForImage : MonoBehaviour
         {
             // Fires at most once per look: wasTriggered blocks repeats, and undoClick pushes
             // elapsed past 50000 so this branch stops.
-            if(elapsed > (endValue+0.2f) && elapsed < 50000 && pointerCanvas.enabled && wasTriggered == false && notDoubleClick)
+            if(elapsed*speed > (endValue+0.2f) && elapsed < 50000 && pointerCanvas.enabled && wasTriggered == false && notDoubleClick)
             {
                 if(isButton)
                 {

@@ -121,7 +121,7 @@ public class SphereAdInteraction : MonoBehaviour
             LogoMatBase.SetColor("_TintColor", Color.Lerp(LogoMatBase.GetColor("_TintColor"), new Color(0.5f, 0.5f, 0.5f, 0.0f), Time.deltaTime * 3f));
             LogoMatAdd.SetColor("_TintColor", Color.Lerp(LogoMatAdd.GetColor("_TintColor"), new Color(1f, 1f, 1f, 0.0f), Time.deltaTime * 3f));
 
-            float i = Time.time / endTime;
+            float i = 1f - (endTime - Time.time) / 3f;
             SphereLerpMat.SetFloat("_Lerp", Mathf.Lerp(0f, 1f, i));
 
             SpherePivot.position = Vector3.Lerp(SpherePivot.position, CTransform.position, Time.deltaTime * 1.5f);

@@ -75,6 +75,9 @@ public class MenuTests : SceneTest
 		slider.value = 1;
 		circle.setFocusTime(slider);
 		Assert.Equal(1.6f, circle.speed, 3);
+		circle.prepareToClick(button);
+		Engine.Run(0.8f);
+		Assert.Equal(2, clicks);
 	}
 
 	[Fact]

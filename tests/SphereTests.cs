@@ -40,7 +40,9 @@ public class SphereTests : SceneTest
 		Assert.Equal(new[] { "AdvSphere1", "Click" }, SyranexAPIEvents.Instance.Sent[0].fields[..2]);
 		Assert.True(TriggerLever.LockTrigger);
 		Assert.False(s.Cabin.activeSelf);
+		Assert.InRange(s.SphereLerpMat.GetFloat("_Lerp"), 0f, 0.1f);
 		Engine.Run(1.8f);
+		Assert.InRange(s.SphereLerpMat.GetFloat("_Lerp"), 0.5f, 0.7f);
 		Assert.Equal(0, Application.loadedLevel);
 		Engine.Run(0.3f);
 		Assert.Equal(4, Application.loadedLevel);
