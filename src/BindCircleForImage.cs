@@ -132,7 +132,7 @@ public class BindCircleForImage : MonoBehaviour
         CustomEventManager.Instance.IconCaptureTime = Time.time;
         string[] eventParameters = new string[10];
         eventParameters[0] = "AdvSphereMenu";
-        Assets.SyranexAPI.Scripts.SyranexAPIEvents.Instance.SendCustomEvent(1, eventParameters, string.Empty);
+        Assets.SyranexAPI.Scripts.SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.ViewFocus, eventParameters, string.Empty);
 
         // A look starting within 0.2 seconds of the previous one counts as a double click and will
         // not submit.

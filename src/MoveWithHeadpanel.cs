@@ -46,7 +46,7 @@ public class MoveWithHeadpanel : MonoBehaviour
                 var openArgs = new string[10];
                 openArgs[0] = "AdvSphereMenu";
                 openArgs[1] = "Open";
-                SyranexAPIEvents.Instance.SendCustomEvent(2, openArgs, string.Empty);
+                SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.ObjectAction, openArgs, string.Empty);
             }
 
         }
@@ -65,14 +65,14 @@ public class MoveWithHeadpanel : MonoBehaviour
                  var closeArgs = new string[10];
                  closeArgs[0] = "AdvSphereMenu";
                  closeArgs[1] = "Close";
-                 SyranexAPIEvents.Instance.SendCustomEvent(2, closeArgs, string.Empty);
+                 SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.ObjectAction, closeArgs, string.Empty);
                  if(CustomEventManager.Instance.IconCaptured)
                  {
                   var iconArgs = new string[10];
                   iconArgs[0] = "RCoasterIcon";
                   iconArgs[1] = "NoClick";
                   iconArgs[2] = (Time.time - CustomEventManager.Instance.IconCaptureTime).ToString();
-                  SyranexAPIEvents.Instance.SendCustomEvent(2, iconArgs, string.Empty);
+                  SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.ObjectAction, iconArgs, string.Empty);
                  }
                 // Capture state is cleared on every close, reported or not.
                 CustomEventManager.Instance.IconCaptured = false;

@@ -25,12 +25,12 @@ public class PointerEventsMenu : MonoBehaviour
     }
     void OnApplicationQuit()
     {   
-        // Event type 2 gets three filled fields; the other seven slots stay null.
+        // The ObjectAction event gets three filled fields; the other seven slots stay null.
         string[] customData = new string[10];
         customData[0] = "AdvSphere1";
         customData[1] = "HardExit";
         customData[2] = Time.timeSinceLevelLoad.ToString();
-        SyranexAPIEvents.Instance.SendCustomEvent(2, customData, string.Empty);
+        SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.ObjectAction, customData, string.Empty);
     }
 
     public void clickQuitApp()
@@ -42,24 +42,24 @@ public class PointerEventsMenu : MonoBehaviour
         customData[0] = "RCoasterIcon";
         customData[1] = "Click";
         customData[2] = (Time.time - CustomEventManager.Instance.IconCaptureTime).ToString();
-        SyranexAPIEvents.Instance.SendCustomEvent(2, customData, string.Empty);
+        SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.ObjectAction, customData, string.Empty);
         
         string[] customData1 = new string[10];
         customData1[0] = "AdvSphere1";
         customData1[1] = "MenuExit";
         customData1[2] = Time.timeSinceLevelLoad.ToString();
-        SyranexAPIEvents.Instance.SendCustomEvent(2, customData1, string.Empty);
+        SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.ObjectAction, customData1, string.Empty);
 
       
 
-        // Sends one type-4 event per heat-map entry: object name and its value.
+        // Sends one HitMap event per heat-map entry: object name and its value.
         foreach (KeyValuePair<GameObject, float> entry in CustomEventManager.Instance.HeatMapDict)
         {
             string[] heatMapData = new string[10];
             heatMapData[0] = "AdvSphere1";
             heatMapData[1] = entry.Key.name;
             heatMapData[2] = entry.Value.ToString();
-            SyranexAPIEvents.Instance.SendCustomEvent(4, heatMapData, string.Empty);
+            SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.HitMap, heatMapData, string.Empty);
         }
         StartCoroutine(LoadAsync());
         // The coroutine runs up to its first yield inside StartCoroutine, so the bar is already

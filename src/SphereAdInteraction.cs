@@ -248,7 +248,7 @@ public class SphereAdInteraction : MonoBehaviour
                 eventParams[0] = "AdvSphere1";
                 eventParams[1] = "Click";
                 eventParams[2] = LookTimer.ToString();
-                SyranexAPIEvents.Instance.SendCustomEvent(2, eventParams, string.Empty);
+                SyranexAPIEvents.Instance.SendCustomEvent((int)CustomEventManager.SphereAdEvents.ObjectAction, eventParams, string.Empty);
 
                 TriggerLever.LockTrigger = true;
                 Cabin.SetActive(false);
