@@ -89,10 +89,7 @@ public class SphereAdInteraction : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector3 reflectionAngle = Vector3.Reflect(Cabin.transform.eulerAngles, -Cabin.transform.right);
-        Quaternion reflectionRotation = Quaternion.Euler(reflectionAngle);
-        Matrix4x4 matrix;
-        matrix = new Matrix4x4();
+        Matrix4x4 matrix = new Matrix4x4();
         // _Rotation is rebuilt every frame from the inspector angle.
         matrix.SetTRS(Vector3.zero, Quaternion.Euler(angle), Vector3.one);
         SphereLerpMat.SetMatrix("_Rotation", matrix);
@@ -132,7 +129,6 @@ public class SphereAdInteraction : MonoBehaviour
             Vector3 position = new Vector3(SpherePivot.localPosition.x, 0.5f + Mathf.Sin(Time.time * 2f) * 0.2f, SpherePivot.localPosition.z);
             SpherePivot.localPosition = position;
 
-            Vector3 fwd = CTransform.TransformDirection(CTransform.forward);
             RaycastHit hit;
 
             // No layer mask is passed, so the first collider on any layer stops the gaze ray.
