@@ -48,7 +48,7 @@ public class SendDeviceIDScript : MonoBehaviour
 		
 		
 		// The whole JSON text is posted as a single form field named data.
-		formData.AddField( "data", jsonStr );;
+		formData.AddField( "data", jsonStr );
 		WWW www = new WWW (deviceInfoUrl, formData );
 		// Yielding keeps the coroutine alive until the post completes, but the response is never
 		// read.
